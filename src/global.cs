@@ -41,14 +41,6 @@ namespace NaviViewer
         NP_NMEA    // NMEA packet
     }
 
-    public enum Cardinal
-    {
-        East,
-        West,
-        North,
-        South
-    }
-
     public enum PortOpenBaudCheckMethod
     {
         PortAutoChecked,
@@ -107,16 +99,6 @@ namespace NaviViewer
         public double z;
     }
 
-    /// <summary>
-    /// Only qualities 0–2 have names. Larger values read from a GGA are still stored, as unnamed
-    /// values.
-    /// </summary>
-    public enum GPSQuality
-    {
-        FixNotAvailable = 0,
-        GPSFix = 1,
-        DifferentialGPSFix = 2,
-    };
     #endregion
 
     #region User Defined Structures
@@ -323,44 +305,6 @@ namespace NaviViewer
         /// 12 slots, one per id field of a GSA sentence; 0 means empty. It is null after a restart
         /// command until the next GSA.
         /// </summary>
-        public int[] SatsInSolution;
-        public double PDOP;
-        public double HDOP;
-        public double VDOP;
-    };
-
-    public struct GNGSAData
-    {
-        public char Mode;
-        public byte mFixMode;
-        /// <summary>
-        /// 24 slots: 0–11 for GPS and other ids, 12–23 for GLONASS (65–88) and 121–157.
-        /// </summary>
-        public int[] SatsInSolution;
-        public double PDOP;
-        public double HDOP;
-        public double VDOP;
-        /// <summary>
-        /// [0] is the count of ids in slots 0–11, [1] the count in slots 12–23, summed over all
-        /// GNGSA sentences since the last clear.
-        /// </summary>
-        public int[] Count;
-    };
-
-    public struct GBGSAData
-    {
-        public char Mode;
-        public byte mFixMode;
-        public int[] SatsInSolution;
-        public double PDOP;
-        public double HDOP;
-        public double VDOP;
-    };
-
-    public struct GLGSAData
-    {
-        public char Mode;
-        public byte mFixMode;
         public int[] SatsInSolution;
         public double PDOP;
         public double HDOP;
