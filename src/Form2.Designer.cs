@@ -203,7 +203,7 @@ namespace NaviViewer
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(130, 205);
+            this.ClientSize = new System.Drawing.Size(170, 205);
             this.Controls.Add(this.btnSend);
             this.Controls.Add(this.nudGGA);
             this.Controls.Add(this.lblGGA);

@@ -135,7 +135,7 @@ namespace NaviViewer
             }
             g.FillEllipse(Brushes.Red, centerX - 3, centerY - 3, 6, 6);
 
-            g.DrawString("Fixes: " + points.Count + "\nRing: " + scale.ToString("F2") + " m\n" + extra, font, Brushes.White, 2, 2);
+            g.DrawString("Fixes: " + points.Count + "\nRing radius: " + scale.ToString("F2") + " m\n" + extra, font, Brushes.White, 2, 2);
             pic.Image = bm;
         }
     }

@@ -812,9 +812,8 @@ namespace NaviViewer
                     myTextUI(String.Format(CultureInfo.GetCultureInfo("en-GB"), "{0:[tt]:hh:mm:ss}", currentDateTime.ToLocalTime()), lblTimeLocal);
                     myTextUI("GMT: " + String.Format("{0:hh:mm:ss}", currentDateTime.ToUniversalTime()), lblTime);
                     myTextUI("Course:" + GPRMC.Course.ToString("F1") + "°", lblCourse);
-                    // The value is the raw RMC ground speed, stored unconverted, shown next to an
-                    // "m/sec" caption.
-                    myTextUI("Speed:" + GPRMC.GroundSpeed.ToString("F3") + " m/sec", lblSpeed);
+                    // RMC gives the ground speed in knots; 1 knot = 0.514444 m/s.
+                    myTextUI("Speed:" + (GPRMC.GroundSpeed * 0.514444).ToString("F3") + " m/sec", lblSpeed);
                 }
 
                 if (GNRMC.Year != 0 && GNRMC.Month != 0 && GNRMC.Day != 0)
@@ -828,7 +827,7 @@ namespace NaviViewer
                     myTextUI(String.Format(CultureInfo.GetCultureInfo("en-GB"), "{0:[tt]:hh:mm:ss}", currentDateTime.ToLocalTime()), lblTimeLocal);
                     myTextUI("GMT: " + String.Format("{0:hh:mm:ss}", currentDateTime.ToUniversalTime()), lblTime);
                     myTextUI("Course:" + GNRMC.Course.ToString("F1") + "°", lblCourse);
-                    myTextUI("Speed:" + GNRMC.GroundSpeed.ToString("F3") + " m/sec", lblSpeed);
+                    myTextUI("Speed:" + (GNRMC.GroundSpeed * 0.514444).ToString("F3") + " m/sec", lblSpeed);
                 }
 
                 if (GBRMC.Year != 0 && GBRMC.Month != 0 && GBRMC.Day != 0)
@@ -842,7 +841,7 @@ namespace NaviViewer
                     myTextUI(String.Format(CultureInfo.GetCultureInfo("en-GB"), "{0:[tt]:hh:mm:ss}", currentDateTime.ToLocalTime()), lblTimeLocal);
                     myTextUI("GMT: " + String.Format("{0:hh:mm:ss}", currentDateTime.ToUniversalTime()), lblTime);
                     myTextUI("Course:" + GBRMC.Course.ToString("F1") + "°", lblCourse);
-                    myTextUI("Speed:" + GBRMC.GroundSpeed.ToString("F3") + " m/sec", lblSpeed);
+                    myTextUI("Speed:" + (GBRMC.GroundSpeed * 0.514444).ToString("F3") + " m/sec", lblSpeed);
                 }
 
                 if (GLRMC.Year != 0 && GLRMC.Month != 0 && GLRMC.Day != 0)
@@ -856,7 +855,7 @@ namespace NaviViewer
                     myTextUI(String.Format(CultureInfo.GetCultureInfo("en-GB"), "{0:[tt]:hh:mm:ss}", currentDateTime.ToLocalTime()), lblTimeLocal);
                     myTextUI("GMT: " + String.Format("{0:hh:mm:ss}", currentDateTime.ToUniversalTime()), lblTime);
                     myTextUI("Course:" + GLRMC.Course.ToString("F1") + "°", lblCourse);
-                    myTextUI("Speed:" + GLRMC.GroundSpeed.ToString("F3") + " m/sec", lblSpeed);
+                    myTextUI("Speed:" + (GLRMC.GroundSpeed * 0.514444).ToString("F3") + " m/sec", lblSpeed);
                 }
 
                 // Show DOP information
@@ -2227,8 +2226,8 @@ namespace NaviViewer
                             {
                                 string[] str = dispStr.Split(',');
                                 // In RMC, [3] and [5] are latitude and longitude, with [2] the
-                                // status; the guard tests [2] and [4] instead.
-                                if (str[2] != "" && str[4] != "")
+                                // status.
+                                if (str[3] != "" && str[5] != "")
                                 {
                                     //transfer to decimal
                                     double latitude = double.Parse(str[3]) / 100.0;

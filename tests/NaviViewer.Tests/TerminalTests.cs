@@ -50,7 +50,7 @@ namespace NaviViewer.Tests
             Assert.Equal("HDOP:0.95", Ui.Text(terminal, "lblHDOP"));
             Assert.Equal("VDOP:1.53", Ui.Text(terminal, "lblVDOP"));
             Assert.Equal("Course:45.3°", Ui.Text(terminal, "lblCourse"));
-            Assert.Equal("Speed:0.120 m/sec", Ui.Text(terminal, "lblSpeed"));
+            Assert.Equal("Speed:0.062 m/sec", Ui.Text(terminal, "lblSpeed"));
             Assert.Equal("3D", Ui.Text(terminal, "lblFixed"));
             Assert.Equal("7", Ui.Text(terminal, "labelSatellitesInView"));
             Assert.NotNull(Ui.Get<PictureBox>(terminal, "picSNR").Image);
@@ -91,7 +91,22 @@ namespace NaviViewer.Tests
             Assert.Equal("LAT:N 25.05206°", Ui.Text(terminal, "lblLatitude"));
             Assert.Equal("ALT:52.3", Ui.Text(terminal, "lblAltitude"));
             Assert.Equal("PDOP:1.80", Ui.Text(terminal, "lblPDOP"));
-            Assert.Equal("Speed:0.120 m/sec", Ui.Text(terminal, "lblSpeed"));
+            Assert.Equal("Speed:0.062 m/sec", Ui.Text(terminal, "lblSpeed"));
+            Ui.Close(terminal);
+        }
+
+        [Fact]
+        public void LogWritesEachReceivedLine()
+        {
+            string file = System.IO.Path.GetTempFileName();
+            frmTerminal.WriteFile = new System.IO.StreamWriter(file);
+            frmTerminal terminal = Ui.NewTerminal();
+            terminal.writelog = true;
+            terminal.ClearAllVariables();
+            terminal.ParseBuffer(Encoding.ASCII.GetBytes(GGA + "\r\n" + RMC + "\r\n"));
+            frmTerminal.WriteFile.Close();
+
+            Assert.Equal(GGA + "\r\n" + RMC + "\r\n", System.IO.File.ReadAllText(file));
             Ui.Close(terminal);
         }
 
