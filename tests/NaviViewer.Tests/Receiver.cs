@@ -38,7 +38,8 @@ namespace NaviViewer.Tests
             });
             process.OutputDataReceived += (sender, e) => { lock (lines) lines.Add(e.Data); };
             process.BeginOutputReadLine();
-            Ui.WaitFor(() => Lines().Any(l => l.StartsWith("receiver on")), 10000);
+            if (!Ui.WaitFor(() => Lines().Any(l => l.StartsWith("receiver on")), 10000))
+                throw new InvalidOperationException("the receiver stand-in did not start (it needs root)");
         }
 
         public string[] Lines()
@@ -48,7 +49,7 @@ namespace NaviViewer.Tests
 
         public void Dispose()
         {
-            process.Kill();
+            Process.Start("kill", process.Id.ToString()).WaitForExit();
             process.WaitForExit();
         }
     }
