@@ -52,6 +52,7 @@ namespace NaviViewer
             this.MaximizeBox = false;
             this.Name = "Form4";
             this.Text = "Deviation";
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Form4_FormClosed);
             ((System.ComponentModel.ISupportInitialize)(this.picMap)).EndInit();
             this.ResumeLayout(false);
 

@@ -30,6 +30,11 @@ namespace NaviViewer
             this.terminal = terminal;
         }
 
+        private void Form4_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            terminal.opened = false;
+        }
+
         /// <summary>
         /// Live path, called on the receive thread: adds the terminal's last fix and redraws on
         /// the form's own thread. Once the map has been closed it does nothing.

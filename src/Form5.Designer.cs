@@ -52,6 +52,7 @@ namespace NaviViewer
             this.MaximizeBox = false;
             this.Name = "Form5";
             this.Text = "ENU";
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Form5_FormClosed);
             ((System.ComponentModel.ISupportInitialize)(this.picMap)).EndInit();
             this.ResumeLayout(false);
 

@@ -13,6 +13,7 @@ namespace NaviViewer
         private const double SemiMajorAxis = 6378137.0;
         private const double Flattening = 1 / 298.257223563;
 
+        private frmTerminal terminal;
         // Each fix as { latitude, longitude, altitude }, signed decimal degrees and metres.
         private List<double[]> fixes = new List<double[]>();
 
@@ -25,6 +26,12 @@ namespace NaviViewer
         public Form5(frmTerminal terminal)
         {
             InitializeComponent();
+            this.terminal = terminal;
+        }
+
+        private void Form5_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            terminal.opened5 = false;
         }
 
         public void ClearImage()

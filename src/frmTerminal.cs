@@ -712,12 +712,11 @@ namespace NaviViewer
         /// </summary>
         private string displatLat(double pos_dms)
         {
-            double deg = (double)Math.Floor(pos_dms);
-            double min = pos_dms - deg;
+            double deg = (double)Math.Floor(Math.Abs(pos_dms));
+            double min = Math.Abs(pos_dms) - deg;
             string dispStr = string.Format("{0:N5}", (deg + (min / 60.0) * 100));
-            // The hemisphere comes from the sign, and positive values are labelled N. The Process
-            // methods store the raw value without a sign, so 0 and unsigned input both show as S
-            // here.
+            // The hemisphere comes from the sign (the GGA parsers make S and W negative), and
+            // positive values are labelled N; 0 shows as S.
             if (pos_dms > 0)
                 dispStr = "LAT:N " + dispStr + "°";
             else
@@ -729,8 +728,8 @@ namespace NaviViewer
         /// </summary>
         private string displatLon(double pos_dms)
         {
-            double deg = (double)Math.Floor(pos_dms);
-            double min = pos_dms - deg;
+            double deg = (double)Math.Floor(Math.Abs(pos_dms));
+            double min = Math.Abs(pos_dms) - deg;
             string dispStr = string.Format("{0:N5}", (deg + (min / 60.0) * 100));
             if (pos_dms > 0)
                 dispStr = "LON:E " + dispStr + "°";
@@ -2193,8 +2192,8 @@ namespace NaviViewer
                         //map open&play
                         if (playStatus)
                         {
-                            // lastLat and lastLon hold unsigned decimal degrees; the hemisphere
-                            // fields are not applied.
+                            // lastLat and lastLon hold signed decimal degrees: S and W are
+                            // negative, as in TProcessNMEA.
                             if (dispStr.Contains("$GPGGA") || dispStr.Contains("$GNGGA"))
                             {
                                 string[] str = dispStr.Split(',');
@@ -2205,10 +2204,10 @@ namespace NaviViewer
                                     double longitude = double.Parse(str[4]) / 100.0;
                                     double deg = (double)Math.Floor(latitude);
                                     double min = latitude - deg;
-                                    lastLat = string.Format("{0:N5}", (deg + (min / 60.0) * 100));
+                                    lastLat = string.Format("{0:N5}", (str[3] == "S" ? -1 : 1) * (deg + (min / 60.0) * 100));
                                     deg = (double)Math.Floor(longitude);
                                     min = longitude - deg;
-                                    lastLon = string.Format("{0:N5}", (deg + (min / 60.0) * 100));
+                                    lastLon = string.Format("{0:N5}", (str[5] == "W" ? -1 : 1) * (deg + (min / 60.0) * 100));
                                 }
                                 // Whichever of GGA or RMC arrives first after a playback reset
                                 // switches the other off, so the map is driven by one sentence
@@ -2234,10 +2233,10 @@ namespace NaviViewer
                                     double longitude = double.Parse(str[5]) / 100.0;
                                     double deg = (double)Math.Floor(latitude);
                                     double min = latitude - deg;
-                                    lastLat = string.Format("{0:N5}", (deg + (min / 60.0) * 100));
+                                    lastLat = string.Format("{0:N5}", (str[4] == "S" ? -1 : 1) * (deg + (min / 60.0) * 100));
                                     deg = (double)Math.Floor(longitude);
                                     min = longitude - deg;
-                                    lastLon = string.Format("{0:N5}", (deg + (min / 60.0) * 100));
+                                    lastLon = string.Format("{0:N5}", (str[6] == "W" ? -1 : 1) * (deg + (min / 60.0) * 100));
                                 }
                                 if (rmcPlay)
                                 {
@@ -3602,6 +3601,7 @@ namespace NaviViewer
                     if (datacells[2] == "S")
                     {
                         GPGGA.LatitudeHemisphere = Cardinal.South;
+                        GPGGA.Latitude = -GPGGA.Latitude;
                     }
                     else
                     {
@@ -3625,6 +3625,7 @@ namespace NaviViewer
                     else
                     {
                         GPGGA.LatitudeHemisphere = Cardinal.West;
+                        GPGGA.Longitude = -GPGGA.Longitude;
                     }
                 }
                 else
@@ -3714,6 +3715,7 @@ namespace NaviViewer
                     if (datacells[2] == "S")
                     {
                         GNGGA.LatitudeHemisphere = Cardinal.South;
+                        GNGGA.Latitude = -GNGGA.Latitude;
                     }
                     else
                     {
@@ -3737,6 +3739,7 @@ namespace NaviViewer
                     else
                     {
                         GNGGA.LatitudeHemisphere = Cardinal.West;
+                        GNGGA.Longitude = -GNGGA.Longitude;
                     }
                 }
                 else
@@ -3823,6 +3826,7 @@ namespace NaviViewer
                     if (datacells[2] == "S")
                     {
                         GLGGA.LatitudeHemisphere = Cardinal.South;
+                        GLGGA.Latitude = -GLGGA.Latitude;
                     }
                     else
                     {
@@ -3846,6 +3850,7 @@ namespace NaviViewer
                     else
                     {
                         GLGGA.LatitudeHemisphere = Cardinal.West;
+                        GLGGA.Longitude = -GLGGA.Longitude;
                     }
                 }
                 else
@@ -3933,6 +3938,7 @@ namespace NaviViewer
                     if (datacells[2] == "S")
                     {
                         GBGGA.LatitudeHemisphere = Cardinal.South;
+                        GBGGA.Latitude = -GBGGA.Latitude;
                     }
                     else
                     {
@@ -3956,6 +3962,7 @@ namespace NaviViewer
                     else
                     {
                         GBGGA.LatitudeHemisphere = Cardinal.West;
+                        GBGGA.Longitude = -GBGGA.Longitude;
                     }
                 }
                 else
@@ -4790,7 +4797,7 @@ namespace NaviViewer
         }
 
         /// <summary>
-        /// Opens the Form4 map only once per session; nothing shown here resets opened.
+        /// Opens the Form4 map while none is open; the map sets opened back to false when it closes.
         /// </summary>
         private void tmiDeviation_Click(object sender, EventArgs e)
         {

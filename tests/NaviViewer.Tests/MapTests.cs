@@ -65,6 +65,46 @@ namespace NaviViewer.Tests
         }
 
         [Fact]
+        public void LiveFixesSouthAndWestAreSigned()
+        {
+            frmTerminal terminal = Ui.NewTerminal();
+            Ui.Get<ToolStripMenuItem>(terminal, "tmiDeviation").PerformClick();
+            terminal.ClearAllVariables();
+            terminal.ParseBuffer(Encoding.ASCII.GetBytes(
+                "$GPGGA,101500.00,2332.9946,S,04637.7940,W,1,07,0.95,760.0,M,-3.0,M,,*4C\r\n" +
+                "$GPGGA,101501.00,2332.9846,S,04637.7840,W,1,07,0.95,760.0,M,-3.0,M,,*4D\r\n"));
+
+            List<VECTOR3> points = terminal.obj.Offsets();
+            Assert.True(terminal.obj.Acculat < 0 && terminal.obj.Acculon < 0);
+            Assert.True(points[1].y > points[0].y && points[1].x > points[0].x);
+            terminal.obj.Close();
+            Ui.Close(terminal);
+        }
+
+        [Fact]
+        public void MapsOpenAgainAfterTheyClose()
+        {
+            frmTerminal terminal = Ui.NewTerminal();
+            ToolStripMenuItem deviation = Ui.Get<ToolStripMenuItem>(terminal, "tmiDeviation");
+            ToolStripMenuItem enu = Ui.Get<ToolStripMenuItem>(terminal, "tmiENU");
+            deviation.PerformClick();
+            enu.PerformClick();
+            Form4 firstDeviation = terminal.obj;
+            Form5 firstEnu = terminal.obj5;
+            firstDeviation.Close();
+            firstEnu.Close();
+
+            deviation.PerformClick();
+            enu.PerformClick();
+            Assert.NotSame(firstDeviation, terminal.obj);
+            Assert.NotSame(firstEnu, terminal.obj5);
+            Assert.True(terminal.obj.Visible && terminal.obj5.Visible);
+            terminal.obj.Close();
+            terminal.obj5.Close();
+            Ui.Close(terminal);
+        }
+
+        [Fact]
         public void EnuMapGivesEastNorthAndUp()
         {
             frmTerminal terminal = Ui.NewTerminal();

@@ -58,6 +58,16 @@ namespace NaviViewer.Tests
         }
 
         [Fact]
+        public void SouthAndWestPositionsAreLabelledSAndW()
+        {
+            frmTerminal terminal = Parse("$GPGGA,101500.00,2332.9946,S,04637.7940,W,1,07,0.95,760.0,M,-3.0,M,,*4C", "$GPRMC,101500.00,A,2332.9946,S,04637.7940,W,0.12,45.3,141226,,,A*59");
+
+            Assert.Equal("LAT:S 23.54991°", Ui.Text(terminal, "lblLatitude"));
+            Assert.Equal("LON:W 46.62990°", Ui.Text(terminal, "lblLongitude"));
+            Ui.Close(terminal);
+        }
+
+        [Fact]
         public void ChecksumIsTheXorBetweenDollarAndStar()
         {
             frmTerminal terminal = Ui.NewTerminal();
