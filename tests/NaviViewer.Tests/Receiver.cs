@@ -68,6 +68,15 @@ namespace NaviViewer.Tests
             return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
         }
 
+        /// <summary>
+        /// Raises a control's event as a user's click, double-click or key does: OnClick,
+        /// OnDoubleClick or OnKeyPress with its arguments.
+        /// </summary>
+        public static void Raise(Control control, string method, EventArgs e)
+        {
+            control.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
+        }
+
         public static string Text(Form form, string control)
         {
             return Get<Control>(form, control).Text;

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
 using NaviViewer;
@@ -59,6 +60,62 @@ namespace NaviViewer.Tests
             Assert.True(Ui.WaitFor(() => Ui.Text(terminal, "lblFixed") == "3D" && !Ui.Get<Timer>(terminal, "timer1").Enabled, 12000));
             int seconds = int.Parse(Ui.Text(terminal, "lbl3D").Split(':', ' ')[1]);
             Assert.InRange(seconds, 4, 8);
+            Ui.Close(terminal);
+        }
+
+        [Fact]
+        public void PortDetectSettlesOnTheReceiversPort()
+        {
+            frmTerminal terminal = Ui.NewTerminal();
+            Ui.Get<ComboBox>(terminal, "cmbPortName").Text = "/dev/ttyS0";
+            Ui.Get<ComboBox>(terminal, "cmbBaudRate").Text = "4800";
+            Ui.Get<ComboBox>(terminal, "cmbDetect").Text = "Port Detect";
+            Ui.Get<Button>(terminal, "btnOpenPort").PerformClick();
+
+            Assert.True(terminal.comport.IsOpen);
+            Assert.Equal(Receiver.Port, terminal.comport.PortName);
+            Assert.Equal(Receiver.Port, Ui.Text(terminal, "cmbPortName"));
+            Ui.Close(terminal);
+        }
+
+        [Fact]
+        public void CommandModeSendsTheTypedSentenceWithItsChecksum()
+        {
+            frmTerminal terminal = Ui.NewTerminal();
+            Ui.Open(terminal);
+            RichTextBox editor = Ui.Get<RichTextBox>(terminal, "richTextBox1");
+
+            Ui.Raise(Ui.Get<ListBox>(terminal, "listBox1"), "OnDoubleClick", EventArgs.Empty);
+            Assert.True(editor.Visible);
+            Ui.Raise(editor, "OnDoubleClick", EventArgs.Empty);
+            editor.AppendText("103,03,00,01,01");
+            Ui.Raise(editor, "OnKeyPress", new KeyPressEventArgs('\r'));
+
+            Assert.True(Ui.WaitFor(() => receiver.Lines().Contains("received $PSRF103,03,00,01,01*26 (checksum good)"), 3000));
+            Assert.False(editor.Visible);
+            Ui.Close(terminal);
+        }
+
+        [Fact]
+        public void SetAndDumpReachTheReceiver()
+        {
+            frmTerminal terminal = Ui.NewTerminal();
+            Ui.Open(terminal);
+            Ui.Get<ComboBox>(terminal, "cmbLogPortBaudRate").Text = "38400";
+
+            Ui.Get<Button>(terminal, "btnLogPortBaudrate").PerformClick();
+            Ui.Get<Button>(terminal, "btnDump").PerformClick();
+
+            Assert.True(Ui.WaitFor(() => receiver.Lines().Contains("received $LOGPORT,38400 (checksum none)"), 3000));
+            Assert.True(Ui.WaitFor(() => receiver.Lines().Contains("received $DUMPLOG (checksum none)"), 3000));
+            // Each $OK reply opens a box on the receive thread, which waits there until it is closed.
+            for (int reply = 0; reply < 2; reply++)
+            {
+                Form box = null;
+                Assert.True(Ui.WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Text == "Message")) != null, 3000));
+                box.Invoke(new MethodInvoker(box.Close));
+                Assert.True(Ui.WaitFor(() => !Application.OpenForms.Cast<Form>().Contains(box), 3000));
+            }
             Ui.Close(terminal);
         }
 

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
@@ -64,6 +65,48 @@ namespace NaviViewer.Tests
 
             Assert.Equal("LAT:S 23.54991°", Ui.Text(terminal, "lblLatitude"));
             Assert.Equal("LON:W 46.62990°", Ui.Text(terminal, "lblLongitude"));
+            Ui.Close(terminal);
+        }
+
+        [Fact]
+        public void ConsolePausesOnClickAndCopiesTheSelectedLines()
+        {
+            frmTerminal terminal = Ui.NewTerminal();
+            ListBox console = Ui.Get<ListBox>(terminal, "listBox1");
+            terminal.ClearAllVariables();
+
+            Ui.Raise(console, "OnClick", EventArgs.Empty);
+            terminal.ParseBuffer(Encoding.ASCII.GetBytes(GGA + "\r\n"));
+            Assert.Empty(console.Items);
+            Ui.Raise(console, "OnClick", EventArgs.Empty);
+            terminal.ParseBuffer(Encoding.ASCII.GetBytes(GGA + "\r\n" + RMC + "\r\n"));
+            Assert.Equal(2, console.Items.Count);
+
+            console.SetSelected(0, true);
+            console.SetSelected(1, true);
+            Ui.Get<ToolStripMenuItem>(terminal, "Copy").PerformClick();
+            Assert.Equal(GGA + "\r\n" + RMC, Clipboard.GetText());
+            Ui.Close(terminal);
+        }
+
+        [Fact]
+        public void SkyPlotClickTogglesCompassAndDoubleClickTheCompactView()
+        {
+            frmTerminal terminal = Ui.NewTerminal();
+            Panel plot = Ui.Get<Panel>(terminal, "panel1");
+            Label east = Ui.Get<Label>(terminal, "lblE");
+
+            Ui.Raise(plot, "OnClick", EventArgs.Empty);
+            Assert.True(east.Visible);
+            Ui.Raise(plot, "OnClick", EventArgs.Empty);
+            Assert.False(east.Visible);
+
+            terminal.Activate();
+            Assert.True(Ui.WaitFor(() => Form.ActiveForm == terminal, 3000));
+            Ui.Raise(plot, "OnDoubleClick", EventArgs.Empty);
+            Assert.False(Ui.Get<MenuStrip>(terminal, "menuStrip1").Visible || Ui.Get<ListBox>(terminal, "listBox1").Visible);
+            Ui.Raise(plot, "OnDoubleClick", EventArgs.Empty);
+            Assert.True(Ui.Get<MenuStrip>(terminal, "menuStrip1").Visible && Ui.Get<ListBox>(terminal, "listBox1").Visible);
             Ui.Close(terminal);
         }
 
