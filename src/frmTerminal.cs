@@ -284,7 +284,7 @@ namespace NaviViewer
 
                                 // On arrival, only a port opened earlier in this session (held in
                                 // PortInfo) is reopened, and only while nothing else is open.
-                                if (PortInfo != null && !comport.IsOpen)
+                                if (PortInfo.Count != 0 && !comport.IsOpen)
                                 {
                                     foreach (string port in PortInfo.Keys)
                                     {
@@ -298,9 +298,8 @@ namespace NaviViewer
                                         btnOpenPort.Text = "&Close Port";
                                     }
 
-                                    // Opened after the loop, with whatever name the last key set;
-                                    // if PortInfo is empty the current PortName is used. Failures
-                                    // go to the catch below.
+                                    // Opened after the loop, with whatever name the last key set.
+                                    // Failures go to the catch below.
                                     comport.Open();
                                     receiving = true;
                                     t = new Thread(new ThreadStart(DoReceive));
@@ -314,11 +313,10 @@ namespace NaviViewer
                                 if (PortNumber == 4)
                                 {
                                     RefreshComPortList();
-                                    richTextBox1.Dispose();
-                                    // Compares only the first four characters of the removed
-                                    // device name with the open port, so "COM4" matches; a longer
-                                    // name such as "COM12" is cut to "COM1".
-                                    if (comport.PortName == sb.ToString().Substring(0, 4))
+                                    richTextBox1.Visible = false;
+                                    // Compares the whole removed device name, less its terminating
+                                    // NUL characters, with the open port.
+                                    if (comport.PortName == sb.ToString().TrimEnd('\0'))
                                     {
                                         // Stops the receive loop before Close, so DoReceive does
                                         // not keep reading a port that is gone.
@@ -641,10 +639,10 @@ namespace NaviViewer
                             }
                             break;
                     }
-                    // Records the port and rate shown in the combo boxes. After a search with no
-                    // match these are the last ones tried. Add throws if the key is already
-                    // present.
-                    PortInfo.Add(cmbPortName.Text, cmbBaudRate.Text);
+                    // Records the port and rate shown in the combo boxes, only when the port is
+                    // open: a search with no match leaves it closed and records nothing.
+                    if (comport.IsOpen)
+                        PortInfo.Add(cmbPortName.Text, cmbBaudRate.Text);
 
                 }
             }
@@ -1372,10 +1370,9 @@ namespace NaviViewer
                         int numSatellitesInUse = GPGGA.NumberOfSatellitesInUse;
 
 
-                            // The loop runs up to the GGA count, but SatsInSolution has 12
-                            // entries; a count above 12 throws, and the catch below ends the strip
-                            // drawing for this cycle.
-                            for (int i = 0; i < numSatellitesInUse; i++)
+                            // The loop runs up to the GGA count, at most the 12 entries of
+                            // SatsInSolution.
+                            for (int i = 0; i < Math.Min(numSatellitesInUse, 12); i++)
                             {
                                 if (GPGSA.SatsInSolution != null)
                                 {
@@ -1450,7 +1447,7 @@ namespace NaviViewer
                     }
                     else if (GBGSA.Mode == 'A' || GBGSA.Mode == 'M')
                     {
-                        for (int i = 0; i < GBGGA.NumberOfSatellitesInUse; i++)
+                        for (int i = 0; i < Math.Min(GBGGA.NumberOfSatellitesInUse, 12); i++)
                         {
                             if (GBGSA.SatsInSolution != null)
                             {
@@ -1465,7 +1462,7 @@ namespace NaviViewer
                     }
                     else if (GLGSA.Mode == 'A' || GLGSA.Mode == 'M')
                     {
-                        for (int i = 0; i < GLGGA.NumberOfSatellitesInUse; i++)
+                        for (int i = 0; i < Math.Min(GLGGA.NumberOfSatellitesInUse, 12); i++)
                         {
                             if (GLGSA.SatsInSolution != null)
                             {
@@ -1708,8 +1705,8 @@ namespace NaviViewer
             }
             else
             {
-                WriteFile.Close();
                 writelog = false;
+                WriteFile.Close();
                 btnLog.Text = "Log";
             }
         }
@@ -2073,9 +2070,9 @@ namespace NaviViewer
                         {
                             if (dispStr.Contains("$GPGGA") || dispStr.Contains("$GNGGA") || dispStr.Contains("$GLGGA") || dispStr.Contains("$GBGGA"))
                             {
-                                // Characters 3..5 of "$GPGGA" are "GGA", so mainNMEA becomes "GGA"
-                                // and the Contains test below lets every GGA talker through.
-                                this.mainNMEA = dispStr.Substring(3, 3);
+                                // Characters 1..2 of "$GPGGA" are the talker "GP", so the Contains
+                                // test below lets only that talker's GGA through.
+                                this.mainNMEA = dispStr.Substring(1, 2);
                                 this.getNMEAFlag = false;
                             }
                         }
@@ -4751,6 +4748,8 @@ namespace NaviViewer
 
                 string currentExecDir = openFileDialog1.FileName;
                 FileStream fs = new FileStream(currentExecDir, FileMode.Open);
+                try
+                {
                 // The whole file is read into memory at once.
                 byte[] temp = new byte[fs.Length];
                 fs.Read(temp, 0, temp.Length);
@@ -4791,8 +4790,17 @@ namespace NaviViewer
                     fs.Close();
                     obj5.TDisplaySatellites(DataArray);
                 }
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message, "Error");
+                    Debug("button1_Click:" + ex.Message);
+                }
+                finally
+                {
                 fs.Close();
                 button1.Enabled = true;
+                }
             }
         }
 

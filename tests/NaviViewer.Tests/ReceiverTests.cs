@@ -1,5 +1,8 @@
 using System;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Text;
 using System.Windows.Forms;
 using NaviViewer;
 using Xunit;
@@ -67,6 +70,13 @@ namespace NaviViewer.Tests
         public void PortDetectSettlesOnTheReceiversPort()
         {
             frmTerminal terminal = Ui.NewTerminal();
+            // At a rate the receiver does not send at, the search finds nothing and keeps no port.
+            Ui.Get<ComboBox>(terminal, "cmbBaudRate").Text = "9600";
+            Ui.Get<ComboBox>(terminal, "cmbDetect").Text = "Port Detect";
+            Ui.Get<Button>(terminal, "btnOpenPort").PerformClick();
+            Assert.False(terminal.comport.IsOpen);
+            Assert.Empty(frmTerminal.PortInfo);
+
             Ui.Get<ComboBox>(terminal, "cmbPortName").Text = "/dev/ttyS0";
             Ui.Get<ComboBox>(terminal, "cmbBaudRate").Text = "4800";
             Ui.Get<ComboBox>(terminal, "cmbDetect").Text = "Port Detect";
@@ -116,6 +126,47 @@ namespace NaviViewer.Tests
                 box.Invoke(new MethodInvoker(box.Close));
                 Assert.True(Ui.WaitFor(() => !Application.OpenForms.Cast<Form>().Contains(box), 3000));
             }
+            Ui.Close(terminal);
+        }
+
+        /// <summary>
+        /// Sends the window the WM_DEVICECHANGE message Windows sends when a serial port arrives
+        /// (0x8000) or is removed (0x8004): LParam points at a DEV_BROADCAST_PORT block.
+        /// </summary>
+        private static void DeviceChange(frmTerminal terminal, int change, string port)
+        {
+            byte[] name = Encoding.Unicode.GetBytes(port + "\0");
+            IntPtr block = Marshal.AllocHGlobal(12 + name.Length);
+            Marshal.WriteInt32(block, 12 + name.Length);
+            Marshal.WriteInt32(block, 4, 3);
+            Marshal.WriteInt32(block, 8, 0);
+            Marshal.Copy(name, 0, block + 12, name.Length);
+            Message message = Message.Create(terminal.Handle, 0x0219, (IntPtr)change, block);
+            typeof(frmTerminal).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(terminal, new object[] { message });
+            Marshal.FreeHGlobal(block);
+        }
+
+        [Fact]
+        public void RemovingTheOpenPortClosesItAndItsArrivalReopensIt()
+        {
+            frmTerminal terminal = Ui.NewTerminal();
+            Ui.Open(terminal);
+            Ui.Get<Button>(terminal, "btnOpenPort").PerformClick();
+            DeviceChange(terminal, 0x8000, "/dev/ttyS0");
+            Assert.False(terminal.comport.IsOpen);
+
+            Ui.Open(terminal);
+            DeviceChange(terminal, 0x8004, Receiver.Port + "9");
+            Assert.True(terminal.comport.IsOpen);
+            DeviceChange(terminal, 0x8004, Receiver.Port);
+            Assert.False(terminal.comport.IsOpen);
+            Assert.Equal("&Open Port", Ui.Text(terminal, "btnOpenPort"));
+
+            DeviceChange(terminal, 0x8000, Receiver.Port);
+            Assert.True(terminal.comport.IsOpen);
+            Assert.Equal(Receiver.Port, terminal.comport.PortName);
+            Ui.Raise(Ui.Get<ListBox>(terminal, "listBox1"), "OnDoubleClick", EventArgs.Empty);
+            Assert.True(Ui.Get<RichTextBox>(terminal, "richTextBox1").Visible);
             Ui.Close(terminal);
         }
 
