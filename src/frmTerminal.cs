@@ -26,9 +26,9 @@ namespace NaviViewer
         private const int NP_MAX_CHAN = 36;
         private const int NP_WAYPOINT_ID_LEN = 32;
         #endregion
-        #region Garbled Command Filters
+        #region Reset Command Parameters
         private const string clkOffset = "96000";
-        private const string tiimeOfWeek = "237759";
+        private const string timeOfWeek = "237759";
         private const string weekNo = "922";
         private const string channelCount = "12";
         private const string hotResetCfg = "1";
@@ -4242,7 +4242,7 @@ namespace NaviViewer
 
                 // The checksum is worked out over the text up to '*' and appended with CR/LF:
                 // "$PSRF104,...,4*" + "hh" + "\r\n".
-                string AutoCommand = "$PSRF104,0,0,0," + clkOffset + "," + tiimeOfWeek + "," + weekNo + "," + channelCount + "," + coldResetCfg + "*";
+                string AutoCommand = "$PSRF104,0,0,0," + clkOffset + "," + timeOfWeek + "," + weekNo + "," + channelCount + "," + coldResetCfg + "*";
                 AutoCommand = AutoCommand + getChecksum(AutoCommand) + "\r\n";
 
                 comport.Write(AutoCommand);
@@ -4301,7 +4301,7 @@ namespace NaviViewer
                 lbl2D.Text = "2D:0 sec";
                 lbl3D.Text = "3D:0 sec";
 
-                string AutoCommand = "$PSRF104,0,0,0," + clkOffset + "," + tiimeOfWeek + "," + weekNo + "," + channelCount + "," + warmResetCfg + "*";
+                string AutoCommand = "$PSRF104,0,0,0," + clkOffset + "," + timeOfWeek + "," + weekNo + "," + channelCount + "," + warmResetCfg + "*";
                 AutoCommand = AutoCommand + getChecksum(AutoCommand) + "\r\n";
 
                 comport.Write(AutoCommand);
@@ -4359,7 +4359,7 @@ namespace NaviViewer
                 lbl2D.Text = "2D:0 sec";
                 lbl3D.Text = "3D:0 sec";
 
-                string AutoCommand = "$PSRF104,0,0,0," + clkOffset + "," + tiimeOfWeek + "," + weekNo + "," + channelCount + "," + hotResetCfg + "*";
+                string AutoCommand = "$PSRF104,0,0,0," + clkOffset + "," + timeOfWeek + "," + weekNo + "," + channelCount + "," + hotResetCfg + "*";
                 AutoCommand = AutoCommand + getChecksum(AutoCommand) + "\r\n";
 
                 comport.Write(AutoCommand);
