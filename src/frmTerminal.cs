@@ -2032,7 +2032,7 @@ namespace NaviViewer
         /// <summary>
         /// Byte assembler for file replay. It collects bytes from '$' (36) to LF and checks the
         /// checksum. It then turns the GGA sentences of the first talker seen into [lat, lon,
-        /// satellite count, height] rows in DataArray. It shares testData, tindex and plusF with
+        /// altitude, fix quality] rows in DataArray. It shares testData, tindex and plusF with
         /// ProcessNMEA, so the two must not run on interleaved input.
         /// </summary>
         public void TProcessNMEA(byte btData)
@@ -2080,14 +2080,13 @@ namespace NaviViewer
                         {
                             string[] str = dispStr.Split(',');
                             // Fields are counted from the sentence start: [2] lat, [3] N/S, [4]
-                            // lon, [5] E/W, [6] fix quality, [9] altitude. So "height" holds the
-                            // fix quality and "satelliteId" holds the altitude.
+                            // lon, [5] E/W, [6] fix quality, [9] altitude.
                             if (str[2] != "" && str[4] != "")
                             {
                                 double latitude = double.Parse(str[2]) / 100.0;
                                 double longitude = double.Parse(str[4]) / 100.0;
-                                double height = double.Parse(str[6]);
-                                double satelliteId = double.Parse(str[9]);
+                                double fixQuality = double.Parse(str[6]);
+                                double altitude = double.Parse(str[9]);
                                 double deg = (double)Math.Floor(latitude);
                                 double min = latitude - deg;
                                 // ddmm.mmmm to decimal degrees: 2503.1234 / 100 = 25.031234, which
@@ -2104,7 +2103,7 @@ namespace NaviViewer
                                 {
                                     longitude = -1 * longitude;
                                 }
-                                DataArray.Add(new double[] { latitude, longitude, satelliteId, height });
+                                DataArray.Add(new double[] { latitude, longitude, altitude, fixQuality });
 
                             }
                         }
