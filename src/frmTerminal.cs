@@ -274,11 +274,10 @@ namespace NaviViewer
                             for (int i = 12; i < strSize; i = i + 2)
                                 sb.Append((char)Marshal.ReadByte(m.LParam, i));
 
-                            //Port number
-                            int PortNumber = (int)(m.WParam.ToInt32() & 0xFFF);
+                            int eventCode = m.WParam.ToInt32() & 0xFFF;
                             // WParam masked to 12 bits: DBT_DEVICEARRIVAL (0x8000) masks to 0,
                             // while DBT_DEVICEREMOVECOMPLETE (0x8004) masks to 4, as tested below.
-                            if (PortNumber == 0)//insert
+                            if (eventCode == 0)//insert
                             {
                                 RefreshComPortList();
 
@@ -310,7 +309,7 @@ namespace NaviViewer
                             }
                             else//remove
                             {
-                                if (PortNumber == 4)
+                                if (eventCode == 4)
                                 {
                                     RefreshComPortList();
                                     richTextBox1.Visible = false;
@@ -710,7 +709,7 @@ namespace NaviViewer
         /// </summary>
         private string displatLat(double pos_dms)
         {
-            double deg = (double)Math.Floor(Math.Abs(pos_dms));
+            double deg = Math.Floor(Math.Abs(pos_dms));
             double min = Math.Abs(pos_dms) - deg;
             string dispStr = string.Format("{0:N5}", (deg + (min / 60.0) * 100));
             // The hemisphere comes from the sign (the GGA parsers make S and W negative), and
@@ -726,7 +725,7 @@ namespace NaviViewer
         /// </summary>
         private string displatLon(double pos_dms)
         {
-            double deg = (double)Math.Floor(Math.Abs(pos_dms));
+            double deg = Math.Floor(Math.Abs(pos_dms));
             double min = Math.Abs(pos_dms) - deg;
             string dispStr = string.Format("{0:N5}", (deg + (min / 60.0) * 100));
             if (pos_dms > 0)
@@ -2087,7 +2086,7 @@ namespace NaviViewer
                                 double longitude = double.Parse(str[4]) / 100.0;
                                 double fixQuality = double.Parse(str[6]);
                                 double altitude = double.Parse(str[9]);
-                                double deg = (double)Math.Floor(latitude);
+                                double deg = Math.Floor(latitude);
                                 double min = latitude - deg;
                                 // ddmm.mmmm to decimal degrees: 2503.1234 / 100 = 25.031234, which
                                 // becomes 25 + 0.031234/60·100 = 25.05206.
@@ -2096,7 +2095,7 @@ namespace NaviViewer
                                 {
                                     latitude = -1 * latitude;
                                 }
-                                deg = (double)Math.Floor(longitude);
+                                deg = Math.Floor(longitude);
                                 min = longitude - deg;
                                 longitude = deg + (min / 60.0) * 100;
                                 if (str[5] == "W")
@@ -2198,10 +2197,10 @@ namespace NaviViewer
                                     //transfer to decimal
                                     double latitude = double.Parse(str[2]) / 100.0;
                                     double longitude = double.Parse(str[4]) / 100.0;
-                                    double deg = (double)Math.Floor(latitude);
+                                    double deg = Math.Floor(latitude);
                                     double min = latitude - deg;
                                     lastLat = string.Format("{0:N5}", (str[3] == "S" ? -1 : 1) * (deg + (min / 60.0) * 100));
-                                    deg = (double)Math.Floor(longitude);
+                                    deg = Math.Floor(longitude);
                                     min = longitude - deg;
                                     lastLon = string.Format("{0:N5}", (str[5] == "W" ? -1 : 1) * (deg + (min / 60.0) * 100));
                                 }
@@ -2227,10 +2226,10 @@ namespace NaviViewer
                                     //transfer to decimal
                                     double latitude = double.Parse(str[3]) / 100.0;
                                     double longitude = double.Parse(str[5]) / 100.0;
-                                    double deg = (double)Math.Floor(latitude);
+                                    double deg = Math.Floor(latitude);
                                     double min = latitude - deg;
                                     lastLat = string.Format("{0:N5}", (str[4] == "S" ? -1 : 1) * (deg + (min / 60.0) * 100));
-                                    deg = (double)Math.Floor(longitude);
+                                    deg = Math.Floor(longitude);
                                     min = longitude - deg;
                                     lastLon = string.Format("{0:N5}", (str[6] == "W" ? -1 : 1) * (deg + (min / 60.0) * 100));
                                 }
