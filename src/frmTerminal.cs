@@ -10,7 +10,6 @@ using Microsoft.Win32;
 using System.Globalization;
 using System.Text.RegularExpressions;
 using System.Collections.Generic;
-using System.Collections;
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using System.Runtime.InteropServices;
@@ -506,9 +505,8 @@ namespace NaviViewer
                                     t.IsBackground = true;
                                     t.Start();
                                 }
-                                catch (Exception ex)
+                                catch (Exception)
                                 {
-                                    string a = ex.Message;
                                 }
 
 
@@ -606,9 +604,8 @@ namespace NaviViewer
                                         t.IsBackground = true;
                                         t.Start();
                                     }
-                                    catch (Exception ex)
+                                    catch (Exception)
                                     {
-                                        string a = ex.Message;
                                     }
 
                                     toolStripStatusLabel1.Text = "Open";
@@ -1696,7 +1693,6 @@ namespace NaviViewer
             {
                 if (saveFileDialog1.ShowDialog() == DialogResult.OK)
                 {
-                    string fileName = saveFileDialog1.FileName;
                     WriteFile = new StreamWriter(saveFileDialog1.FileName, true);
                     writelog = true;
                     btnLog.Text = "Stop Log";
@@ -1878,18 +1874,10 @@ namespace NaviViewer
         /// </summary>
         public void ParseBuffer(byte[] buffer)
         {
-            ArrayList aList = new ArrayList();
-
             foreach (byte b in buffer)
             {
-                aList.Add(b);
+                ProcessNMEA(b);
             }
-
-            for (int i = 0; i < aList.Count; i++)
-            {
-                ProcessNMEA((byte)aList[i]);
-            }
-            aList.Clear();
         }
 
         /// <summary>
@@ -2058,7 +2046,6 @@ namespace NaviViewer
 
                 if (btData == 0x0A)
                 {
-                    dispStr = "";
                     dispStr = Encoding.Default.GetString(testData, 0, tindex);
                     if (this.IsValid(dispStr.Trim()))
                     {
@@ -2148,7 +2135,6 @@ namespace NaviViewer
 
                 if (btData == 0x0A)
                 {
-                    dispStr = "";
                     dispStr = Encoding.Default.GetString(testData, 0, tindex);
                     // Any line with a good checksum marks the current port and rate as working for
                     // btnOpen_Click's search, as long as tmAutoDetect is enabled.
@@ -4744,8 +4730,7 @@ namespace NaviViewer
                 playStatus = true;
 
 
-                string currentExecDir = openFileDialog1.FileName;
-                FileStream fs = new FileStream(currentExecDir, FileMode.Open);
+                FileStream fs = new FileStream(openFileDialog1.FileName, FileMode.Open);
                 try
                 {
                 // The whole file is read into memory at once.
