@@ -88,8 +88,8 @@ namespace NaviViewer
         public static StreamWriter WriteFile;
         public bool writelog = false;
 
-        public bool ToDisply = false;
-        private bool ToDisplySNR = false;
+        public bool ToDisplay = false;
+        private bool ToDisplaySNR = false;
         private bool CmdMode = false;
         private Bitmap bmSat = new Bitmap(342, 342);
         private bool flag_zoomin = true;
@@ -704,7 +704,7 @@ namespace NaviViewer
         /// 2503.1234 is stored as 25.031234, giving deg 25, min 0.031234, 25 + 0.031234/60·100 =
         /// 25.05206°.
         /// </summary>
-        private string displatLat(double pos_dms)
+        private string displayLat(double pos_dms)
         {
             double deg = Math.Floor(Math.Abs(pos_dms));
             double min = Math.Abs(pos_dms) - deg;
@@ -718,9 +718,9 @@ namespace NaviViewer
             return dispStr;
         }
         /// <summary>
-        /// Same conversion as displatLat; positive values are labelled E.
+        /// Same conversion as displayLat; positive values are labelled E.
         /// </summary>
-        private string displatLon(double pos_dms)
+        private string displayLon(double pos_dms)
         {
             double deg = Math.Floor(Math.Abs(pos_dms));
             double min = Math.Abs(pos_dms) - deg;
@@ -765,26 +765,26 @@ namespace NaviViewer
                 // in the order GP, GN, GB, GL wins.
                 if (GPGGA.Hour != 99 && GPGGA.Minute != 99 && GPGGA.Second != 99)
                 {
-                    myTextUI(displatLat(GPGGA.Latitude), lblLatitude);
-                    myTextUI(displatLon(GPGGA.Longitude), lblLongitude);
+                    myTextUI(displayLat(GPGGA.Latitude), lblLatitude);
+                    myTextUI(displayLon(GPGGA.Longitude), lblLongitude);
                     myTextUI("ALT:" + GPGGA.Altitude.ToString(), lblAltitude);
                 }
                 if (GNGGA.Hour != 99 && GNGGA.Minute != 99 && GNGGA.Second != 99)
                 {
-                    myTextUI(displatLat(GNGGA.Latitude), lblLatitude);
-                    myTextUI(displatLon(GNGGA.Longitude), lblLongitude);
+                    myTextUI(displayLat(GNGGA.Latitude), lblLatitude);
+                    myTextUI(displayLon(GNGGA.Longitude), lblLongitude);
                     myTextUI("ALT:" + GNGGA.Altitude.ToString(), lblAltitude);
                 }
                 if (GBGGA.Hour != 99 && GBGGA.Minute != 99 && GBGGA.Second != 99)
                 {
-                    myTextUI(displatLat(GBGGA.Latitude), lblLatitude);
-                    myTextUI(displatLon(GBGGA.Longitude), lblLongitude);
+                    myTextUI(displayLat(GBGGA.Latitude), lblLatitude);
+                    myTextUI(displayLon(GBGGA.Longitude), lblLongitude);
                     myTextUI("ALT:" + GBGGA.Altitude.ToString(), lblAltitude);
                 }
                 if (GLGGA.Hour != 99 && GLGGA.Minute != 99 && GLGGA.Second != 99)
                 {
-                    myTextUI(displatLat(GLGGA.Latitude), lblLatitude);
-                    myTextUI(displatLon(GLGGA.Longitude), lblLongitude);
+                    myTextUI(displayLat(GLGGA.Latitude), lblLatitude);
+                    myTextUI(displayLon(GLGGA.Longitude), lblLongitude);
                     myTextUI("ALT:" + GLGGA.Altitude.ToString(), lblAltitude);
                 }
 
@@ -891,7 +891,7 @@ namespace NaviViewer
 
         
         /// <summary>
-        /// Draws the signal-strength bars once a full GSV cycle has arrived (ToDisplySNR). GPS goes
+        /// Draws the signal-strength bars once a full GSV cycle has arrived (ToDisplaySNR). GPS goes
         /// in the top row, scaled to its own maximum. GLONASS/BeiDou go in the second row, scaled
         /// to a shared maximum. The satellite lists are then emptied for the next cycle.
         /// </summary>
@@ -902,7 +902,7 @@ namespace NaviViewer
             sFormat.Alignment = StringAlignment.Center;
             sFormat.LineAlignment = StringAlignment.Center;
 
-            if (ToDisplySNR)
+            if (ToDisplaySNR)
             {
                 float maxGPValue = 0, maxGLValue = 0;
                 foreach (Satellite sat in GPGSV.Satellites.Values.ToArray())
@@ -939,7 +939,7 @@ namespace NaviViewer
                 g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
                 g.Clear(SystemColors.Control);
 
-                // With no satellites, it returns before anything is drawn. ToDisplySNR stays set
+                // With no satellites, it returns before anything is drawn. ToDisplaySNR stays set
                 // and picSNR keeps its previous image.
                 if (GPGSV.Satellites.Values.Count == 0 && GLGSV.Satellites.Values.Count == 0 && GBGSV.Satellites.Values.Count == 0)
                     return;
@@ -1124,7 +1124,7 @@ namespace NaviViewer
                     GPGSV.Satellites.Clear();
                     GLGSV.Satellites.Clear();
                     GBGSV.Satellites.Clear();
-                    ToDisplySNR = false;
+                    ToDisplaySNR = false;
                 }
             }
         }
@@ -1144,7 +1144,7 @@ namespace NaviViewer
 
             // The plot is rebuilt from a fresh bitmap each time, so satellites from the previous
             // cycle do not remain.
-            if (ToDisply)
+            if (ToDisplay)
             {
                 // First CLS.
 
@@ -1301,10 +1301,10 @@ namespace NaviViewer
                     }
 
 
-                    // ToDisply is cleared only when drawing succeeded, so a failed cycle is tried
+                    // ToDisplay is cleared only when drawing succeeded, so a failed cycle is tried
                     // again on the next RMC.
                     picSats.Image = bmSat;
-                    ToDisply = false;
+                    ToDisplay = false;
                 }
                 catch (Exception ex)
                 {
@@ -2300,7 +2300,7 @@ namespace NaviViewer
                 // GPRMC. Latitude
                 if (datacells[2] != "")
                 {
-                    // Stores ddmm.mmmm / 100 (2503.1234 becomes 25.031234); displatLat finishes
+                    // Stores ddmm.mmmm / 100 (2503.1234 becomes 25.031234); displayLat finishes
                     // the conversion to degrees.
                     GPRMC.Latitude = Convert.ToDouble(datacells[2]) / 100;
 
@@ -2737,8 +2737,8 @@ namespace NaviViewer
                 // waits for the RMC, so the last satellites are still included.
                 if (sum != 0 && num == sum)
                 {
-                    ToDisply = true;
-                    ToDisplySNR = true;
+                    ToDisplay = true;
+                    ToDisplaySNR = true;
                 }
                 if (num > 9 || num < 0)
                     return;
@@ -2842,8 +2842,8 @@ namespace NaviViewer
 
                 if (sum != 0 && num == sum)
                 {
-                    ToDisply = true;
-                    ToDisplySNR = true;
+                    ToDisplay = true;
+                    ToDisplaySNR = true;
                 }
                 if (num > 9 || num < 0)
                     return;
@@ -2948,8 +2948,8 @@ namespace NaviViewer
 
                 if (sum != 0 && num == sum)
                 {
-                    ToDisply = true;
-                    ToDisplySNR = true;
+                    ToDisplay = true;
+                    ToDisplaySNR = true;
                 }
                 if (num > 9 || num < 0)
                     return;
@@ -4632,8 +4632,8 @@ namespace NaviViewer
         {
             if (comport.IsOpen)
             {
-                string DumpCammand = "$DUMPLOG\r\n";
-                comport.Write(DumpCammand);
+                string DumpCommand = "$DUMPLOG\r\n";
+                comport.Write(DumpCommand);
             }
         }
 
