@@ -4733,46 +4733,46 @@ namespace NaviViewer
                 FileStream fs = new FileStream(openFileDialog1.FileName, FileMode.Open);
                 try
                 {
-                // The whole file is read into memory at once.
-                byte[] temp = new byte[fs.Length];
-                fs.Read(temp, 0, temp.Length);
-                this.getNMEAFlag = true;
-                this.mainNMEA = "";
-                button1.Enabled = false;
-                if (obj != null)
-                {
-                    DataArray.Clear();
-                    obj.TClear();
-                    for (int i = 0; i < temp.Length; i++)
+                    // The whole file is read into memory at once.
+                    byte[] temp = new byte[fs.Length];
+                    fs.Read(temp, 0, temp.Length);
+                    this.getNMEAFlag = true;
+                    this.mainNMEA = "";
+                    button1.Enabled = false;
+                    if (obj != null)
                     {
-                        if (playStatus)
+                        DataArray.Clear();
+                        obj.TClear();
+                        for (int i = 0; i < temp.Length; i++)
                         {
-                            // DoEvents keeps the window responsive during the byte loop, so the
-                            // Stop button can clear playStatus mid-replay.
-                            Application.DoEvents();
-                            TProcessNMEA(temp[i]);
+                            if (playStatus)
+                            {
+                                // DoEvents keeps the window responsive during the byte loop, so the
+                                // Stop button can clear playStatus mid-replay.
+                                Application.DoEvents();
+                                TProcessNMEA(temp[i]);
+                            }
                         }
+                        fs.Close();
+                        obj.TDisplaySatellites(DataArray);
                     }
-                    fs.Close();
-                    obj.TDisplaySatellites(DataArray);
-                }
-                if (obj5 != null)
-                {
-                    // When both map forms are open, the file is parsed a second time for Form5, so
-                    // each form gets its own DataArray.
-                    DataArray.Clear();
-                    obj5.TClear();
-                    for (int i = 0; i < temp.Length; i++)
+                    if (obj5 != null)
                     {
-                        if (playStatus)
+                        // When both map forms are open, the file is parsed a second time for Form5, so
+                        // each form gets its own DataArray.
+                        DataArray.Clear();
+                        obj5.TClear();
+                        for (int i = 0; i < temp.Length; i++)
                         {
-                            Application.DoEvents();
-                            TProcessNMEA(temp[i]);
+                            if (playStatus)
+                            {
+                                Application.DoEvents();
+                                TProcessNMEA(temp[i]);
+                            }
                         }
+                        fs.Close();
+                        obj5.TDisplaySatellites(DataArray);
                     }
-                    fs.Close();
-                    obj5.TDisplaySatellites(DataArray);
-                }
                 }
                 catch (Exception ex)
                 {
@@ -4781,8 +4781,8 @@ namespace NaviViewer
                 }
                 finally
                 {
-                fs.Close();
-                button1.Enabled = true;
+                    fs.Close();
+                    button1.Enabled = true;
                 }
             }
         }
