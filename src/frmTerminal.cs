@@ -4753,7 +4753,6 @@ namespace NaviViewer
                                 TProcessNMEA(temp[i]);
                             }
                         }
-                        fs.Close();
                         obj.TDisplaySatellites(DataArray);
                     }
                     if (obj5 != null)
@@ -4770,7 +4769,6 @@ namespace NaviViewer
                                 TProcessNMEA(temp[i]);
                             }
                         }
-                        fs.Close();
                         obj5.TDisplaySatellites(DataArray);
                     }
                 }
